@@ -409,6 +409,7 @@ public class GrillManager : MonoBehaviour
 				if(OriginalGrilledObject != null)
 				{
 					OriginalGrilledObject.ShowItem();
+					OriginalGrilledObject = null;
 				}
 			}
 			// Runs on every release, hit or not, so a drop onto nothing just discards the dragged
@@ -688,7 +689,7 @@ public class GrillManager : MonoBehaviour
 				// first spawn only brings the counter from -1 to 0.
 				if(TraysFinished >= 1)
 				{
-					TraysFinished = 0;
+					TraysFinished = -1;
 					// ALL TRAYS FINISHED
 					ShowPOP_Finish();
 				}
@@ -867,6 +868,25 @@ public class GrillManager : MonoBehaviour
 		HidePOP_Finish_LevelMode();
 
 		LevelSelection.SetActive(true);
+	}
+
+	/// <summary>
+	/// Called by the level-selection buttons with an index into Levels. A level above the saved
+	/// Game_LevelsUnlocked stays locked; any other starts from its first dish.
+	/// </summary>
+	public void StartLevel(int LevelIndex)
+	{
+		AM.Play_Click();
+		if(LevelIndex > PlayerPrefs.GetInt("Game_LevelsUnlocked"))
+		{
+			return;
+		}
+		LevelSelection.SetActive(false);
+
+		CurrentLevel = LevelIndex;
+		CurrentDish = 0;
+		Paused = false;
+		SpawnCustomer();
 	}
 
 	public void QuitGame()
