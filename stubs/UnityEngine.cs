@@ -323,9 +323,10 @@ namespace UnityEngine
 			QuitRequested = false;
 		}
 
-		/// <summary>Builds objects as a scene or prefab loads: Awake waits until all is built.</summary>
+		/// <summary>Builds objects as a scene or prefab loads: their Awake waits until all is built.</summary>
 		public static T Load<T>(Func<T> Build)
 		{
+			int Before = Objects.Count;
 			Loading++;
 			T Built;
 			try
@@ -336,7 +337,7 @@ namespace UnityEngine
 			{
 				Loading--;
 			}
-			Objects.ToList().ForEach(Wake);
+			Objects.Skip(Before).ToList().ForEach(Wake);
 			return Built;
 		}
 
