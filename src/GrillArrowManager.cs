@@ -93,8 +93,9 @@ public class GrillArrowManager : MonoBehaviour {
 		// clears it so the bun arrow waits until all toppings are placed.
 		bool ShowTopBun = true;
 
-		// This reads GM before the null check further down, so GM must already be set when
-		// ShowArrows is first called.
+		if(GM == null) {
+			GM = GetComponent<GrillManager>();
+		}
 		if(!GM.CurrentTray.CheckBurgerNeedType(GrillManager.AllTypes.Bun_Top, GrillManager.SecondaryType.None)) {
 			ShowTopBun = false;
 		}
@@ -102,9 +103,6 @@ public class GrillArrowManager : MonoBehaviour {
 		// Every call starts from a blank state, so arrows from the previous order or step never
 		// linger.
 		HideAllArrows();
-		if(GM == null) {
-			GM = GetComponent<GrillManager>();
-		}
 
 		// Order[0] is the drink slot and Order[1] the side slot; an order with no drink object
 		// shows no arrows at all, not even for the burger.

@@ -40,6 +40,7 @@ public class GrillCameraManager : MonoBehaviour {
 		// Lerping by Time.deltaTime each frame eases the camera in: at 60 fps it closes about 1/60
 		// of the remaining gap per frame, slowing as it nears the target.
 		MainCamera.position = Vector3.Lerp(MainCamera.position, CurrentCameraTarget.position, Time.deltaTime);
-		MainCamera.eulerAngles = Vector3.Lerp(MainCamera.eulerAngles, CurrentCameraTarget.eulerAngles, Time.deltaTime);
+		Vector3 From = MainCamera.eulerAngles, To = CurrentCameraTarget.eulerAngles;
+		MainCamera.eulerAngles = new Vector3(Mathf.LerpAngle(From.x, To.x, Time.deltaTime), Mathf.LerpAngle(From.y, To.y, Time.deltaTime), Mathf.LerpAngle(From.z, To.z, Time.deltaTime));
 	}
 }

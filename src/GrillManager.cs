@@ -404,13 +404,13 @@ public class GrillManager : MonoBehaviour
 						}
 					}
 				}
-				// After a successful patty drop this is null; otherwise the hidden grill item is
-				// shown again.
-				if(OriginalGrilledObject != null)
-				{
-					OriginalGrilledObject.ShowItem();
-					OriginalGrilledObject = null;
-				}
+			}
+			// After a successful patty drop this is null; otherwise the hidden grill item is
+			// shown again.
+			if(OriginalGrilledObject != null)
+			{
+				OriginalGrilledObject.ShowItem();
+				OriginalGrilledObject = null;
 			}
 			// Runs on every release, hit or not, so a drop onto nothing just discards the dragged
 			// copy.
@@ -864,8 +864,8 @@ public class GrillManager : MonoBehaviour
 
 	public void ShowLevelSelection()
 	{
-		Paused = true;
 		HidePOP_Finish_LevelMode();
+		Paused = true;
 
 		LevelSelection.SetActive(true);
 	}

@@ -170,6 +170,16 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 	}
 
+	public static class Mathf
+	{
+		/// <summary>From a towards b by t (0..1) along the shorter way round, in degrees.</summary>
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float Delta = ((b - a) % 360 + 540) % 360 - 180;
+			return a + Delta * Math.Clamp(t, 0, 1);
+		}
+	}
+
 	public static class Time
 	{
 		public static float deltaTime;

@@ -116,7 +116,7 @@ public class GrillTests
 	public void LevelMode_PlaysAnUnlockedLevelsDishesAndSavesProgress()
 	{
 		Run("click HidePOP_Start true");
-		Assert.True(Shows("LevelSelection"));
+		Assert.True(Shows("LevelSelection") && GM.Paused);
 		Assert.Equal("Sound: ClickSound\n", Run("click StartLevel 1"));
 
 		Assert.Contains("+Grill_Tray_1", Run("click StartLevel 0"));
@@ -134,7 +134,7 @@ public class GrillTests
 		Assert.Contains("+Grill_Tray_6", Run("click NextLevel"));
 		Assert.Equal(2, GM.CurrentLevel);
 		Run("click ShowLevelSelection");
-		Assert.True(Shows("LevelSelection"));
+		Assert.True(Shows("LevelSelection") && GM.Paused);
 	}
 
 	[Fact]
@@ -178,7 +178,8 @@ public class GrillTests
 		Run("press Grill_Bowl_HotDog", "release Grill", "wait 5.1", "press Grill_Bowl_Buns", "release Tray");
 		Run("press Grill_Bowl_Burger", "release Tray");
 		Run("press Spot1_HotDog", "release Tray");
-		Run("press Grill_Bowl_Burger", "release Tray");
+		// Dropped where nothing is hit (no collider at the manager), then raw meat of the tray's kind.
+		Run("press Spot1_HotDog", "release GrillManager", "press Grill_Bowl_Burger", "release Tray");
 		Run("press Grill_Bowl_Buns", "release Tray");
 
 		Assert.Equal(new[] { GrillManager.AllTypes.Bun_Bottom }, GM.CurrentTray.Burger.Where(L => L.Object.activeSelf).Select(L => L.Type));
