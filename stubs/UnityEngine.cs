@@ -144,7 +144,7 @@ namespace UnityEngine
 			get => Euler;
 			set => Euler = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
 		}
-		static float Wrap(float Angle) => (Angle % 360 + 360) % 360;
+		internal static float Wrap(float Angle) => (Angle % 360 + 360) % 360;
 
 		public Transform Find(string name) => Children.FirstOrDefault(C => C.gameObject.name == name);
 
@@ -175,7 +175,7 @@ namespace UnityEngine
 		/// <summary>From a towards b by t (0..1) along the shorter way round, in degrees.</summary>
 		public static float LerpAngle(float a, float b, float t)
 		{
-			float Delta = ((b - a) % 360 + 540) % 360 - 180;
+			float Delta = Transform.Wrap(b - a + 180) - 180;
 			return a + Delta * Math.Clamp(t, 0, 1);
 		}
 	}
