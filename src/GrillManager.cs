@@ -510,17 +510,17 @@ public class GrillManager : MonoBehaviour
 			{
 				if(DraggingObjectSecondaryID == SecondaryType.Burger)
 				{
-					GrillSpots[i].ActivateItem(i,1);
+					GrillSpots[i].ActivateItem(i,(int)SecondaryType.Burger);
 					ItemsOnGrill_Burger++;
 				}
 				if(DraggingObjectSecondaryID == SecondaryType.HotDog)
 				{
-					GrillSpots[i].ActivateItem(i,2);
+					GrillSpots[i].ActivateItem(i,(int)SecondaryType.HotDog);
 					ItemsOnGrill_HotDog++;
 				}
 				if(DraggingObjectSecondaryID == SecondaryType.FishBurger)
 				{
-					GrillSpots[i].ActivateItem(i,3);
+					GrillSpots[i].ActivateItem(i,(int)SecondaryType.FishBurger);
 					ItemsOnGrill_FishBurger++;
 				}
 				FoundSpot = true;
