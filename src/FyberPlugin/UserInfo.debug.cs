@@ -7,10 +7,6 @@ namespace FyberPlugin
 	*/
 	public enum UserGender
 	{
-		/// <summary>
-		/// Members take implicit values from 0 in declaration order, so inserting or reordering
-		/// them changes the number behind every later member.
-		/// </summary>
 		male,
 		female,
 		other
@@ -22,10 +18,6 @@ namespace FyberPlugin
 	*/
 	public enum UserMaritalStatus
 	{
-		/// <summary>
-		/// Per the note on UserSexualOrientation, a single status is the case where orientation
-		/// should also be collected.
-		/// </summary>
 		single,
 		relationship,
 		married,
@@ -38,9 +30,6 @@ namespace FyberPlugin
 	*/
 	public enum UserEthnicity
 	{
-		/// <summary>
-		/// Both this enum and UserGender end with their own separate member named other.
-		/// </summary>
 		asian,
 		black,
 		hispanic,

@@ -4,7 +4,7 @@ using System;
 
 namespace Prism.Utils
 {
-    #region Enumns
+    #region Enums
     /// <summary>
     /// Unity saves enum fields by their integer value, so reordering members remaps settings
     /// already saved.
@@ -31,10 +31,6 @@ namespace Prism.Utils
     [Serializable]
     public enum SampleCount
     {
-        /// <summary>
-        /// Each member carries an explicit count (3, 6 or 10), so adding a level needs its own
-        /// number.
-        /// </summary>
         Low = 3, Medium = 6, High = 10
     }
 
